@@ -759,7 +759,7 @@ public class LoadLevel :MonoBehaviour {
         }
 
 
-        // The best score per level only ever goes up. calculateFullScore sums levels 0–44, so
+        // The best score per level only ever goes up. calculateFullScore sums levels 0–45, so
         // level 46 (rush) is not in the total.
         if (PlayerPrefs.GetInt("level" + currentLevelNumber) < currentScore)
             PlayerPrefs.SetInt("level" + currentLevelNumber, currentScore);
@@ -795,7 +795,7 @@ public class LoadLevel :MonoBehaviour {
 	private int calculateFullScore()
 	{		
 		int totalScore = 0;
-		for (int i = 0; i < 45; i++) {
+		for (int i = 0; i < 46; i++) {
             totalScore += PlayerPrefs.GetInt("level"+i);			
 		}	
         return totalScore;

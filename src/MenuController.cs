@@ -45,7 +45,26 @@ public class MenuController : MonoBehaviour
 				switch (stateName)
 				{
 						
+				case Menues.StartMenu:
+					MainMenu.SetActive (true);
+					LevelMenu.SetActive (false);
+					ResultMenu.SetActive (false);
+					break;
 				case Menues.LevelMenu:
+					MainMenu.SetActive (false);
+					LevelMenu.SetActive (true);
+					ResultMenu.SetActive (false);
+					break;
+				case Menues.ResultMenu:
+					MainMenu.SetActive (false);
+					LevelMenu.SetActive (false);
+					ResultMenu.SetActive (true);
+					break;
+				case Menues.NormalGame:
+				case Menues.RushGame:
+					MainMenu.SetActive (false);
+					LevelMenu.SetActive (false);
+					ResultMenu.SetActive (false);
 					break;
 
 						
