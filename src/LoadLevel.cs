@@ -313,6 +313,7 @@ public class LoadLevel :MonoBehaviour {
 	}
 	public void initLevel(int levelNumber)
 	{
+		gameMode = "normal";
 		currentLevelNumber = levelNumber;
 		countDownLine.gameObject.SetActive(false);
 		countDownTimer.gameObject.SetActive(false);

@@ -191,6 +191,15 @@ public class GameTests
     }
 
     [Fact]
+    public void ALevelStartedFromTheRushGameMenuPlaysAsANormalLevel()
+    {
+        Play play = new Play();
+        play.Run("press bRush", "wait 2", "press bLevelMenu", "wait 2", "press Level1", "wait 62");
+        Assert.Contains("Menus: LevelMenu, InGameMenu, MainControlls", play.Run("look"));
+        Assert.Equal(0, PlayerPrefs.GetInt("levelEnabled1"));
+    }
+
+    [Fact]
     public void RushKeepsTheBestWhenARunScoresLess()
     {
         Play play = new Play("Best Rush score=500");
