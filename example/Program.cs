@@ -308,8 +308,8 @@ public class Host
         menu.buttons = new GameObject[46];
         for (int i = 0; i < 46; i++)
         {
-            LevelButton levelButton = button("Level" + (i + 1), pannel, 1500f - i % 16 / 4 * 250f, null).AddComponent<LevelButton>();
-            buttons[buttons.Count - 1] = new KeyValuePair<GameObject, Action>(levelButton.gameObject, levelButton.doAction);
+            LevelButton levelButton = null;
+            levelButton = button("Level" + (i + 1), pannel, 1500f - i % 16 / 4 * 250f, () => levelButton.doAction()).AddComponent<LevelButton>();
             levelButton.levelNumber = i;
             levelButton.currentSkin = schemes.skins[i / menu.buttonsOnPage % schemes.skins.Length];
             levelButton.label = text("Level" + (i + 1), levelButton.gameObject, "" + (i + 1));
@@ -355,9 +355,9 @@ public class Host
         Text completeScore = text("CompleteScore", logoAndScore, "0");
 
         MainControlls mainControlls = mainControllsObject.AddComponent<MainControlls>();
-        GameObject soundButtonObject = button("SoundButton", mainControllsObject, 150f, null);
-        SoundButton soundButton = soundButtonObject.AddComponent<SoundButton>();
-        buttons[buttons.Count - 1] = new KeyValuePair<GameObject, Action>(soundButtonObject, soundButton.doAction);
+        SoundButton soundButton = null;
+        GameObject soundButtonObject = button("SoundButton", mainControllsObject, 150f, () => soundButton.doAction());
+        soundButton = soundButtonObject.AddComponent<SoundButton>();
         soundButton.soundOn = new Sprite();
         soundButton.soundOn.name = "sound on";
         soundButton.soundOff = new Sprite();
