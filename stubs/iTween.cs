@@ -18,6 +18,7 @@ public class iTween : MonoBehaviour
     Hashtable args;
     float time;
     float delay;
+    LoopType loopType;
     float elapsed;
     bool running;
     object from;
@@ -52,6 +53,7 @@ public class iTween : MonoBehaviour
         tween.args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
         tween.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
         tween.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
+        tween.loopType = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
     }
 
     void Update()
@@ -60,16 +62,15 @@ public class iTween : MonoBehaviour
         if (elapsed < delay) return;
         if (!running) begin();
         float t = time > 0f ? (elapsed - delay) / time : 1f;
-        LoopType loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
-        if (loop == LoopType.none && t >= 1f)
+        if (loopType == LoopType.none && t >= 1f)
         {
             apply(1f);
             Destroy(this);
             send("oncomplete", args["oncompleteparams"]);
             return;
         }
-        if (loop == LoopType.loop) t %= 1f;
-        if (loop == LoopType.pingPong)
+        if (loopType == LoopType.loop) t %= 1f;
+        if (loopType == LoopType.pingPong)
         {
             t %= 2f;
             if (t > 1f) t = 2f - t;
