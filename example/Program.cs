@@ -1,6 +1,6 @@
 // The start program. It does the engine host's part: it builds the scene as the Unity scene holds
-// it, wires each UI button to the handler the inspector gives it, runs frames at 30 a second and
-// reads typed commands (press, tap, swipe, back, wait, look) from standard input.
+// it, wires each UI button to the button sound and the handler the inspector gives it, runs frames
+// at 30 a second and reads typed commands (press, tap, swipe, back, wait, look) from standard input.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +11,7 @@ public class Host
     public LoadLevel game;
     public GooglePlay googlePlay;
     public MenuController menuController;
+    AudioEffects audioEffects;
     List<KeyValuePair<GameObject, Action>> buttons = new List<KeyValuePair<GameObject, Action>>();
     List<Text> texts = new List<Text>();
     GameObject canvas;
@@ -82,6 +83,8 @@ public class Host
             if (button.Key.name != name || !button.Key.activeInHierarchy) continue;
             try
             {
+                // Each button's click list holds the button sound before its own handler.
+                audioEffects.playButtonClickSound();
                 button.Value();
             }
             catch (Exception e)
@@ -276,7 +279,8 @@ public class Host
         GoogleAnalyticsV3 analytics = controller.AddComponent<GoogleAnalyticsV3>();
         AdMob admob = controller.AddComponent<AdMob>();
         MiniGestureRecognizer gestures = controller.AddComponent<MiniGestureRecognizer>();
-        controller.AddComponent<AudioEffects>().audioSorcePack = sounds;
+        audioEffects = controller.AddComponent<AudioEffects>();
+        audioEffects.audioSorcePack = sounds;
         game = controller.AddComponent<LoadLevel>();
 
         canvas = make("Canvas", null);

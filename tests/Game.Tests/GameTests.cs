@@ -213,11 +213,13 @@ public class GameTests
         Play play = new Play();
         Image image = GameObject.Find("SoundButton").transform.FindChild("Image").GetComponent<Image>();
         AudioSource[] effects = GameObject.Find("Sounds").GetComponents<AudioSource>();
-        play.Run("press SoundButton");
+        Assert.Contains("Sound: button", play.Run("press SoundButton"));
+        Assert.DoesNotContain("Sound: button", play.Run("press bPlay", "wait 1"));
         Assert.True(Camera.main.audio.mute);
         Assert.All(effects, s => Assert.True(s.mute));
         Assert.Equal("sound off", image.sprite.name);
         play.Run("press SoundButton");
+        Assert.Contains("Sound: button", play.Run("press Level1"));
         Assert.False(Camera.main.audio.mute);
         Assert.All(effects, s => Assert.False(s.mute));
         Assert.Equal("sound on", image.sprite.name);
