@@ -51,10 +51,11 @@ public class AlphaTrasperacyOnGui : MonoBehaviour {
 	}
 	void onCompleteTest()
 	{
-         // Cleared after use so a callback fires once; every Fade call replaces any pending one.
+         // Cleared before use so a callback fires once and a Fade call that it makes keeps its own.
          if (callback != null) {
-			callback ();
+			System.Action done = callback;
 			callback=null;
+			done ();
 		}
 
 	}

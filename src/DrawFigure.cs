@@ -36,8 +36,8 @@ public class DrawFigure : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pooled tiles are re-enabled for reuse, so lists, form and blinking mode from the previous
-    /// use are reset here.
+    /// Pooled tiles are re-enabled for reuse, so lists, form, blinking mode, selection and hiding
+    /// from the previous use are reset here.
     /// </summary>
     void OnEnable()
     {
@@ -46,6 +46,8 @@ public class DrawFigure : MonoBehaviour {
         quadz.Clear();
         form = new int[9];
         blinkingMode = false;
+        isSelected = false;
+        isHide = false;
         gameObject.SetActive(true);
         transform.localScale = new Vector3(150, 150, 1f);
     }
@@ -275,7 +277,7 @@ public class DrawFigure : MonoBehaviour {
     /// </summary>
     void OnMouseDown()
     {
-        if (isClick) return;
+        if (isClick || isHide) return;
         isClick = true;
 
         if (controller.currentHilightedTile != null)

@@ -400,7 +400,7 @@ public class LoadLevel :MonoBehaviour {
 	{
 		var tweetUrl = "http://twitter.com/intent/tweet";
 		var lang = "en";
-		var msg = "I get 3500 scores #QuadzGame";
+		var msg = "I get " + currentScore + " scores #QuadzGame";
 		Application.OpenURL (tweetUrl + "?text=" + WWW.EscapeURL(msg) + "&lang=" + WWW.EscapeURL(lang));
 				
 		
@@ -538,7 +538,7 @@ public class LoadLevel :MonoBehaviour {
 
 		List<int[]> newArr = new List<int[]>();
 		while (array.Count>0) {
-			var rand  = UnityEngine.Random.Range(0,array.Count-1);
+			var rand  = UnityEngine.Random.Range(0,array.Count);
 			var n = array[rand];
 			array.RemoveAt(rand);
 			newArr.Add(n);
@@ -618,6 +618,7 @@ public class LoadLevel :MonoBehaviour {
                 }
 
                 quadz.Clear();
+                currentSelection = null;
     }
 
 	private void addQuad(int col, int row , int[] form)
@@ -673,6 +674,8 @@ public class LoadLevel :MonoBehaviour {
         {
             item.RecycleIt();
         }
+        quadz.Clear();
+        currentSelection = null;
     }
 
     public void goToLevelMenu()

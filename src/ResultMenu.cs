@@ -98,6 +98,7 @@ public class ResultMenu : MonoBehaviour
             obj.SetActive(false);
             obj.transform.localScale = Vector3.zero;
         }
+        Destroy(blackLine.GetComponent<iTween>());
         pos = copyVector(blackLine.transform.position);
         Vector3 newPos = copyVector(pos);
         // Shifted two screen widths left. animateBlackLine moves it the same distance back, which

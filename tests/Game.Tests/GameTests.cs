@@ -71,6 +71,8 @@ public class GameTests
         Tile a = tiles[0];
         Tile a2 = tiles.First(t => Tile.Complement(a, t));
         Assert.DoesNotContain("Text Score: 150", play.Run(a.tap, a2.tap, "look"));
+        // A pair that is scaling out takes no more taps.
+        Assert.DoesNotContain("Sound: win", play.Run(a.tap, a2.tap));
         Assert.Contains("Text Score: 150", play.Run("wait 3", "look"));
         tiles = play.Tiles();
         Assert.Equal(4, tiles.Count);
@@ -149,11 +151,17 @@ public class GameTests
         Assert.Equal(6, play.Tiles().Count);
         Assert.Equal(1, play.game.currentLevelNumber);
 
+        // Leaving a running level forgets its tiles and selection: the next level starts with none
+        // selected, and its end recycles each tile once instead of destroying those recycled twice.
+        GameObject[] left = GameObject.FindGameObjectsWithTag("GameQuad");
+        play.Run(play.Tiles()[0].tap);
         Assert.Contains("Menus: LevelMenu, LogoAndScore", play.Run("press bLevelMenu", "wait 2", "look"));
         Assert.Empty(play.Tiles());
         play.Run("press Level1");
+        Assert.Null(play.game.currentSelection);
         play.Clear();
         play.Run("wait 6", "press bTryAgain", "wait 2");
+        Assert.All(left, tile => Assert.True(tile != null));
         Assert.Equal(4, play.Tiles().Count);
         play.Clear();
         Assert.Contains("Buttons: Level1, Level2, Level3,", play.Run("wait 6", "press bMenu", "wait 2", "look"));
@@ -235,7 +243,8 @@ public class GameTests
         Assert.Contains("Open URL: market://details?id=", output);
         play.Run("press bPlay", "wait 1", "press Level1");
         play.Clear();
-        Assert.Contains("Open URL: http://twitter.com/intent/tweet?text=I+get+3500+scores", play.Run("wait 6", "press bShare"));
+        string score = play.Lines("wait 6", "look").First(l => l.StartsWith("Text ResultText: Score ")).Substring(23);
+        Assert.Contains("Open URL: http://twitter.com/intent/tweet?text=I+get+" + score + "+scores", play.Run("press bShare"));
     }
 
     [Fact]

@@ -112,6 +112,16 @@ public class ScriptTests
     }
 
     [Fact]
+    public void AFadeStartedByAFadesCallbackKeepsItsOwnCallback()
+    {
+        AlphaTrasperacyOnGui fade = new Play().game.trQuadUi;
+        bool faded = false;
+        fade.FadeIn(() => fade.FadeOut(() => faded = true));
+        seconds(1.5f);
+        Assert.True(faded);
+    }
+
+    [Fact]
     public void IsCombinesOnlyForFormsThatDifferInEveryCell()
     {
         int[] form = { 1, 0, 0, 1, 1, 0, 0, 0, 1 };
