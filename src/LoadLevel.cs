@@ -252,22 +252,21 @@ public class LoadLevel :MonoBehaviour {
 			reset ();
 			return;
 		}
-		var level = levels[levelNumber];
-		currentLevel = level;
+		currentLevel = levels[levelNumber];
 		// Every non-'0' cell is counted but only '1' cells get a tile, so level rows should hold
 		// just '0' and '1' and be as long as row 0.
 		currentTilesCount = calcRealTileCount (currentLevel);	
-		int rosC = currentLevel.Length ;
+		int rowC = currentLevel.Length ;
 		int colC = currentLevel[0].Length ;
 		int startCol = 0; int startRow = 0;
 		// Each drawn form is added together with its complement, so count/2 forms fill count
 		// tiles; the tile count has to be even.
 		generateVariants (currentTilesCount/2);
 		int lastQuad = 0;
-		for (int i = 0; i < colC*rosC ; i++) {
+		for (int i = 0; i < colC*rowC ; i++) {
 			
 			if(currentLevel[startRow][startCol]=='1'){
-				addQuad(startCol*1,startRow*1,variants[lastQuad]);	
+				addQuad(startCol,startRow,variants[lastQuad]);	
 				lastQuad++;
 			}		
 			startCol++;
@@ -280,8 +279,7 @@ public class LoadLevel :MonoBehaviour {
 		// Cells are 160 apart and tiles leave a 10 gap, so 5 columns span 790. The camera sits at
 		// the centre, shifted by 75 because tiles are centred on their cell position.
 		var wLvl = colC*160-10f;
-		var hLvl= rosC*160-10f;
-		float d = 0.1875f;
+		var hLvl= rowC*160-10f;
 		Camera.main.orthographicSize = 1000f;
 		Camera.main.transform.position = new Vector3(wLvl/2f-75f,hLvl/2f-75f,-100);
 		trQuad.transform.localScale = new Vector3(Camera.main.orthographicSize*2*(Camera.main.aspect),Camera.main.orthographicSize*2,0);
@@ -302,12 +300,12 @@ public class LoadLevel :MonoBehaviour {
 		levelMenu.gameObject.SetActive (false);
 		startMenu.gameObject.SetActive (true);
 
-		startMenu.GetComponent<StartMenuScript> ().transparentQuad.FadeOut (__toToMainMenu);
+		startMenu.GetComponent<StartMenuScript> ().transparentQuad.FadeOut (__goToMainMenu);
 
 
 	}
 
-	private void __toToMainMenu()
+	private void __goToMainMenu()
 	{
 		mainControlls.GetComponent<MainControlls>().goUp();
 	}
@@ -338,18 +336,17 @@ public class LoadLevel :MonoBehaviour {
 			reset ();
 			return;
 		}
-		var level = levels[levelNumber];
-		currentLevel = level;
+		currentLevel = levels[levelNumber];
 		currentTilesCount = calcRealTileCount (currentLevel);	
-		int rosC = currentLevel.Length ;
+		int rowC = currentLevel.Length ;
 		int colC = currentLevel[0].Length ;
 		int startCol = 0; int startRow = 0;
 		generateVariants (currentTilesCount/2);
 		int lastQuad = 0;
-		for (int i = 0; i < colC*rosC ; i++) {
+		for (int i = 0; i < colC*rowC ; i++) {
 			
 			if(currentLevel[startRow][startCol]=='1'){
-				addQuad(startCol*1,startRow*1,variants[lastQuad]);	
+				addQuad(startCol,startRow,variants[lastQuad]);	
 				lastQuad++;
 			}		
 			startCol++;
@@ -360,7 +357,7 @@ public class LoadLevel :MonoBehaviour {
 		}
 		
 		var wLvl = colC*160-10f;
-		var hLvl= rosC*160-10f;
+		var hLvl= rowC*160-10f;
 		float d = 0.1875f;
 		// A wide level fits its width. A tall level fits its height plus a margin of 0.1875 on
 		// each side: 8 rows give 1270 × 1.375 / 2 = 873.125.
@@ -423,13 +420,13 @@ public class LoadLevel :MonoBehaviour {
 	
 	private void _initLevel()
 	{
-		int rosC = rows ;
+		int rowC = rows ;
 		int colC = cols ;
 		int startCol = 0; int startRow = 0;
 		
-		for (int i = 0; i < colC*rosC ; i++) {
+		for (int i = 0; i < colC*rowC ; i++) {
 			
-			addQuad(startCol*1,startRow*1,variants[i]);	
+			addQuad(startCol,startRow,variants[i]);	
 			startCol++;
 			if(startCol==colC){
 				startRow++;
@@ -459,7 +456,7 @@ public class LoadLevel :MonoBehaviour {
 	{
 		trQuad.gameObject.SetActive (true);
 		  
-		Color to = new Color(exColor.r ,exColor.g, exColor.b , exColor.a);
+		Color to = exColor;
 		if (callback2 != null) {
 			iTween.ColorTo (trQuad, iTween.Hash("color" , to , "time" , 1f , "delay" , 0.3f , "oncomplete" , callback , "oncompletetarget" , gameObject , "oncompleteparams" , callback2));								
 		} else {
@@ -513,17 +510,17 @@ public class LoadLevel :MonoBehaviour {
 		
 		for (current = 0; current < count; current++) {
 	
-			var varrr = new int[9]; 
-			var nn = variants[current];
+			var complement = new int[9]; 
+			var form = variants[current];
 
 			for (int i = 0; i < 9 ; i++) {
 
 				// |x − 1| flips 0 and 1, so a form and its complement together cover all 9 cells:
 				// {1,0,0,…} turns into {0,1,1,…}.
-				varrr[i] = (int)Mathf.Abs(nn[i] -1);
+				complement[i] = Mathf.Abs(form[i] -1);
 			}
 
-			variants.Add(varrr);
+			variants.Add(complement);
 		}
 		
 
@@ -846,10 +843,10 @@ public class LoadLevel :MonoBehaviour {
         {
             // Fraction of the step time left; it drops below 0 once the step is over, and then the
             // bar keeps its last scale.
-            var stxSize = 1f - (Time.time - startTime) / GameSettings.inst.timeOfStep;
+            var stepTimeLeft = 1f - (Time.time - startTime) / GameSettings.inst.timeOfStep;
             // Reads the bar as last drawn: full gives maxStepMultiplicator, empty gives 1.
             curMultiplicator = (int)(Mathf.Round((GameSettings.inst.maxStepMultiplicator - 1) * (multiplicatorBox.localScale.y))+ 1);
-            if (stxSize >= 0)
+            if (stepTimeLeft >= 0)
             {
 
                 multiplicatorBox.localScale = new Vector3(1f, 1f - (Time.time - startTime) / GameSettings.inst.timeOfStep, 1f);
@@ -859,9 +856,8 @@ public class LoadLevel :MonoBehaviour {
             {
                 // Once the step time has passed and the bar is empty, highlights every tile that
                 // combines with the selection as a hint.
-                if (Time.time - currentSelection.lastHilight >= GameSettings.inst.timeOfStep && stxSize <= 0)
+                if (Time.time - currentSelection.lastHilight >= GameSettings.inst.timeOfStep && stepTimeLeft <= 0)
                 {
-                    var cursel = currentSelection.form;
                     foreach (var item in quadz)
                     {
                         if (item != currentSelection)
