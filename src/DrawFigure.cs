@@ -130,8 +130,8 @@ public class DrawFigure : MonoBehaviour {
 
     void draw(int[] formula)
     {
-        int counter = 0;
-        int s = 0;
+        int col = 0;
+        int row = 0;
 
 
         // Cells are row-major. Index 5 is column 2, row 1, drawn at startPos + (2·size, 1·size).
@@ -139,13 +139,13 @@ public class DrawFigure : MonoBehaviour {
         {
             if (formula[i] == 1)
             {
-                addQuad(startPos.x + counter * size, startPos.y + s * size);
+                addQuad(startPos.x + col * size, startPos.y + row * size);
             }
-            counter++;
-            if (counter == 3)
+            col++;
+            if (col == 3)
             {
-                s++;
-                counter = 0;
+                row++;
+                col = 0;
             }
 
         }
@@ -156,7 +156,7 @@ public class DrawFigure : MonoBehaviour {
     {
         // A scene object named ColorSchemes is required. hilight and deHilight read currentSkin,
         // so this must run first.
-        currentSkin = GameObject.Find("ColorSchemes").gameObject.GetComponent<ColorSchemes>().currentSkin;
+        currentSkin = GameObject.Find("ColorSchemes").GetComponent<ColorSchemes>().currentSkin;
 
         foreach (GameObject quad in quadz)
         {
@@ -316,8 +316,6 @@ public class DrawFigure : MonoBehaviour {
         {
             deHilight();
         }
-        if (isHide) return;
-
     }
 
     /// <summary>
@@ -340,8 +338,6 @@ public class DrawFigure : MonoBehaviour {
     {
         if (!isClick) return;
         isClick = false;
-
-        if (isHide) return;
     }
 
     /// <summary>
