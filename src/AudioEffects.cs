@@ -3,34 +3,34 @@ using UnityEngine;
 public class AudioEffects : MonoBehaviour {
 
     public GameObject audioSorcePack;
-    AudioSource[] sorces = new AudioSource[0];
+    AudioSource[] sources = new AudioSource[0];
     public bool mute = false;
 
 	// Use this for initialization
 	void Start () {
         // The indices below depend on component order: 0 click, 1 level end, 2 win, 3 button.
         // Fewer than four sources throws when a missing one is played.
-        sorces = audioSorcePack.GetComponents<AudioSource>();
-        Debug.Log("---->" + sorces.Length);
+        sources = audioSorcePack.GetComponents<AudioSource>();
+        Debug.Log("---->" + sources.Length);
 	}
 	
 	public void playClickSound()
     {
         if (mute) return;
-        sorces[0].Play();
+        sources[0].Play();
     }
 
     public void playButtonClickSound()
     {
         if (mute) return;
-        sorces[3].Play();
+        sources[3].Play();
     }
 
     // PLAY WHEN WON
     public void playWinSound()
     {
         if (mute) return;
-        sorces[2].Play();
+        sources[2].Play();
     }
 
 
@@ -38,7 +38,7 @@ public class AudioEffects : MonoBehaviour {
     public void playLevelEndSound()
     {
         if (mute) return;
-        sorces[1].Play();
+        sources[1].Play();
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class AudioEffects : MonoBehaviour {
         {
             mute = true;
             Camera.main.audio.mute = true;
-            foreach (AudioSource snd in sorces)
+            foreach (AudioSource snd in sources)
             {
                 snd.mute = true;
             }
@@ -59,7 +59,7 @@ public class AudioEffects : MonoBehaviour {
         {
             mute = false;
             Camera.main.audio.mute = false;
-            foreach (AudioSource snd in sorces)
+            foreach (AudioSource snd in sources)
             {
                 snd.mute = false;
             }

@@ -165,14 +165,14 @@ public class ResultMenu : MonoBehaviour
     void animateBottomButtons()
     {
         float duration = 1;
-        GameObject star = null;
+        GameObject button = null;
         for (int i = 0; i < buttons.Length; i++)
         {
-            star = buttons[i];
-            Vector3 pos = copyVector(star.transform.position);
+            button = buttons[i];
+            Vector3 pos = copyVector(button.transform.position);
             Vector3 oldPos = copyVector(pos);
             oldPos.y += 400;
-            iTween.MoveTo(star, iTween.Hash(
+            iTween.MoveTo(button, iTween.Hash(
                     "time", duration,
                     "position", oldPos,
                     "delay", 3*(duration * (1 / 5f))+ (i) * duration * (1 / 5f)
