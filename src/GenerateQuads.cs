@@ -83,7 +83,6 @@ public class GenerateQuads : MonoBehaviour {
         int[] newVar;
         for (int i = 0; i < count; i++)
         {
-            newVar = new int[9];
             variants.Add(newVariant());
         }
         for (int i = 0; i < count; i++)

@@ -10,7 +10,7 @@ public class MainControlls : MonoBehaviour {
         
         foreach (GameObject item in buttons)
         {
-            Vector3 pos = new Vector3( item.transform.position.x , item.transform.position.y , item.transform.position.z);
+            Vector3 pos = item.transform.position;
             newY = pos.y;
             // Start 20% of screen height below the placed spot: 216 units lower for a 1080-pixel
             // camera. Both values are overwritten per button, so the last button's apply to all.
@@ -29,7 +29,7 @@ public class MainControlls : MonoBehaviour {
         if (buttons[0].transform.position.y == newY) return;
         foreach (GameObject item in buttons)
         {
-            Vector3 pos = new Vector3(item.transform.position.x, item.transform.position.y, item.transform.position.z);
+            Vector3 pos = item.transform.position;
             Vector3 newPos = new Vector3(pos.x , newY, pos.z);
             // Only y changes; each button keeps its own x and z.
             iTween.MoveTo(item,  newPos , 1);            
@@ -41,7 +41,7 @@ public class MainControlls : MonoBehaviour {
         if (buttons[0].transform.position.y == startY) return;
         foreach (GameObject item in buttons)
         {
-            Vector3 pos = new Vector3(item.transform.position.x, item.transform.position.y, item.transform.position.z);
+            Vector3 pos = item.transform.position;
             Vector3 newPos = new Vector3(pos.x, startY, pos.z);
             iTween.MoveTo(item, newPos, 1);
         }

@@ -10,7 +10,7 @@ public class MyQuadTest : iQuad
 				// nothing per frame.
 				init();
 
-				drawQuad(new Vector2 (0, 0),50); ;
+				drawQuad(new Vector2 (0, 0),50);
 
 		}
 	
